@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using System.IO;
 using iGUI;
 
@@ -8,6 +9,42 @@ using iGUI;
  */
 public partial class iGUICode_Scence0 : MonoBehaviour
 {	
+    // iGUI elements, filled by iGUI.
+    public iGUIContainer container1, container2, container3, container4, container7;
+    public iGUIButton button4, button5, button10, button11, button12, button13, button24, button25, button26;
+    public iGUIButton button27, button28, button31;
+    public iGUIImage image11, image12, image13, image14, image29, image32, image52, image54;
+    public iGUILabel label1, label2, label3, label4, label5, label6, label7, label8, label22, label28;
+    public iGUIProgressBar progressBar1;
+
+    public AudioSource bgmMusic;
+    public CarAI_CKIT g_scpt_PlayerAI;
+    public GameObject[] gobjs_Car;
+    public int g_nTotalCar = 0;
+    public int g_nTg_Dist = 0;
+    public int g_nTg_Award = 0;
+    public string g_str_Lang = "ENG";
+    public List<iGUICode_World.clsLang> g_lis_Lang = new List<iGUICode_World.clsLang>();
+    public string gstr_WPHead = "WP";   // waypoint objects are named WP_000, WP_001, ...
+    public bool g_bReq_Init = true;
+    public bool g_bReq_Quit = false;
+    public bool g_bWin = false;
+    public bool g_b_OpenShow_Allow = false;
+    public int g_nBattleStart = 0;
+    public int g_nBattleStartCountDownStage = 0;
+    public float g_fBattleStartCountDown = 0.0f;
+    public int g_nPlayerMoveDir = 0;
+    public int g_nGlobalRunCount = 0;
+    public int g_nRunCount = 0;
+    public int g_nPlayer_Rank = 0;
+    public int g_nPrev_View_Type = 0;
+    public int g_RT_n_Disable_Restart = 0;
+    public int g_nPopUpMenuStage = 0;
+    public int g_nTestValue = 0;
+    public float g_f_Pic_tiring_angle = 0.0f;
+    public string g_str_niceTime = "";
+    public string g_strPlayer_Time = "";
+
 	#region Running_Mode
 
 	/// <summary>
@@ -121,7 +158,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         {
             g_nGlobalRunCount = g_nGlobalRunCount + 1;
 
-            if ( g_nGlobalRunCount % 3 == 0)
+            if ( g_nGlobalRunCount % 6 == 0)
             {
                 image13.setEnabled(true);
                 image14.setEnabled(false);
@@ -173,15 +210,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         if (g_scpt_PlayerAI.g_bReqUIUpdate == true) 
         {
             g_scpt_PlayerAI.g_bReqUIUpdate = false;
-            XML_DB.g_nRec_Item_Gun_G = g_scpt_PlayerAI.g_nItem_Gun;                  //Rec the amount every gate.
-            XML_DB.g_nRec_Item_Speed = g_scpt_PlayerAI.g_nItem_Speed;
-            XML_DB.g_nRec_Item_Missile_SRAM_G = g_scpt_PlayerAI.g_nItem_Missile;
-            XML_DB.g_nRec_Item_Mine = g_scpt_PlayerAI.g_nItem_Mine;
-            XML_DB.g_nRec_Item_Missile_SRAM_S = g_scpt_PlayerAI.g_nItem_Missile_SRAM_S;
-            XML_DB.g_nRec_Item_Missile_LRCM_G = g_scpt_PlayerAI.g_nItem_Missile_LRCM_G;
-            XML_DB.g_nRec_Item_Missile_LRCM_S = g_scpt_PlayerAI.g_nItem_Missile_LRCM_S;
-            XML_DB.g_nRec_Item_Missile_AMM_G = g_scpt_PlayerAI.g_nItem_Missile_AMM_G;   
-            XML_DB.g_nRec_Item_Missile_AMM_S = g_scpt_PlayerAI.g_nItem_Missile_AMM_S;
+            Save_Weapon();                  //Rec the amount every gate.
 
 
             //==========================================
@@ -890,4 +919,250 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         XML_LOAD_LANG_INDIV("LBL"); // label
     }
 
+    void Start()
+    {
+        if (!XML_DB.g_bLoad_Done)
+        {
+            XML_DB.Q_DataLoad();
+        }
+        gDat_Battle.Load();
+    }
+
+    private void InitG()
+    {
+        XML_LOAD_Lang_all();
+        g_str_Lang = XML_DB.g_str_Lang;
+        // The panels the race opens itself start closed.
+        container2.setEnabled(false);
+        container3.setEnabled(false);
+        container4.setEnabled(false);
+        container7.setEnabled(false);
+
+        // Mode 2 aims at a distance, mode 3 at a lead.
+        XML_DB.clsScene local_scene = XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID];
+        g_nTg_Dist = local_scene.nTg_Dist;
+        if (XML_DB.g_GV_GameMode == 3)
+        {
+            g_nTg_Dist = local_scene.nTg_Lead;
+        }
+        g_nTg_Award = local_scene.nTg_Award;
+
+        // Mode 1 races four cars, mode 3 two, mode 2 the player alone. The net modes add a car
+        // for each peer, and the NetCoreWork stand-in has none.
+        g_nTotalCar = 1;
+        if (XML_DB.g_GV_GameMode == 1)
+        {
+            g_nTotalCar = 4;
+        }
+        if (XML_DB.g_GV_GameMode == 3)
+        {
+            g_nTotalCar = 2;
+        }
+        gobjs_Car = new GameObject[g_nTotalCar];
+        for (int local_count = 0; local_count < g_nTotalCar; local_count++)
+        {
+            gobjs_Car[local_count] = new GameObject("Car_" + local_count);
+            gobjs_Car[local_count].AddComponent<Rigidbody>();
+            CarAI_CKIT local_car = gobjs_Car[local_count].AddComponent<CarAI_CKIT>();
+            local_car.g_nLife = XML_DB.g_lis_Car[XML_DB.g_nCarSel].nArmor;
+            // The CPU cars drive with the engine's first level.
+            local_car.g_fMaxSpeed = Engine_Speed(0);
+        }
+        g_scpt_PlayerAI = gobjs_Car[0].GetComponent<CarAI_CKIT>();
+        g_scpt_PlayerAI.g_fMaxSpeed = Engine_Speed(XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Engine);
+
+        g_scpt_PlayerAI.g_nItem_Gun = XML_DB.g_nRec_Item_Gun_G;
+        g_scpt_PlayerAI.g_nItem_Speed = XML_DB.g_nRec_Item_Speed;
+        g_scpt_PlayerAI.g_nItem_Missile = XML_DB.g_nRec_Item_Missile_SRAM_G;
+        g_scpt_PlayerAI.g_nItem_Mine = XML_DB.g_nRec_Item_Mine;
+        g_scpt_PlayerAI.g_nItem_Missile_SRAM_S = XML_DB.g_nRec_Item_Missile_SRAM_S;
+        g_scpt_PlayerAI.g_nItem_Missile_LRCM_G = XML_DB.g_nRec_Item_Missile_LRCM_G;
+        g_scpt_PlayerAI.g_nItem_Missile_LRCM_S = XML_DB.g_nRec_Item_Missile_LRCM_S;
+        g_scpt_PlayerAI.g_nItem_Missile_AMM_G = XML_DB.g_nRec_Item_Missile_AMM_G;
+        g_scpt_PlayerAI.g_nItem_Missile_AMM_S = XML_DB.g_nRec_Item_Missile_AMM_S;
+        g_scpt_PlayerAI.g_bReqUIUpdate = true;
+
+        new GameObject("Main Camera").AddComponent<camfollow>().g_scpt_Target = g_scpt_PlayerAI;
+        bgmMusic = gameObject.AddComponent<AudioSource>();
+    }
+
+    // The engine's top speed at a level in m/s, from the first field of its part row (km/h).
+    private float Engine_Speed(int _nLv)
+    {
+        foreach (XML_DB.clsCarDetail local_row in XML_DB.g_lis_cardetail)
+        {
+            if (local_row.nT == 1 && local_row.nLv == _nLv)
+            {
+                return float.Parse(local_row.strContent.Split('_')[0]) / 3.6f;
+            }
+        }
+        return 0.0f;
+    }
+
+    // The player's items into the record.
+    private void Save_Weapon()
+    {
+        XML_DB.g_nRec_Item_Gun_G = g_scpt_PlayerAI.g_nItem_Gun;
+        XML_DB.g_nRec_Item_Speed = g_scpt_PlayerAI.g_nItem_Speed;
+        XML_DB.g_nRec_Item_Missile_SRAM_G = g_scpt_PlayerAI.g_nItem_Missile;
+        XML_DB.g_nRec_Item_Mine = g_scpt_PlayerAI.g_nItem_Mine;
+        XML_DB.g_nRec_Item_Missile_SRAM_S = g_scpt_PlayerAI.g_nItem_Missile_SRAM_S;
+        XML_DB.g_nRec_Item_Missile_LRCM_G = g_scpt_PlayerAI.g_nItem_Missile_LRCM_G;
+        XML_DB.g_nRec_Item_Missile_LRCM_S = g_scpt_PlayerAI.g_nItem_Missile_LRCM_S;
+        XML_DB.g_nRec_Item_Missile_AMM_G = g_scpt_PlayerAI.g_nItem_Missile_AMM_G;
+        XML_DB.g_nRec_Item_Missile_AMM_S = g_scpt_PlayerAI.g_nItem_Missile_AMM_S;
+    }
+
+    private void reStartGame()
+    {
+        Application.LoadLevel(XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID].strLoadScene);
+    }
+
+    // Arrow keys steer left and right.
+    private void Sim_Keyboard()
+    {
+        g_nPlayerMoveDir = 0;
+        if (Input.GetKey(KeyCode.LeftArrow))
+        {
+            g_nPlayerMoveDir = -1;
+        }
+        if (Input.GetKey(KeyCode.RightArrow))
+        {
+            g_nPlayerMoveDir = 1;
+        }
+    }
+
+    // A touch on the left half of the screen steers left, on the right half right.
+    private void AndroidControlling()
+    {
+        if (Input.touches.Length > 0)
+        {
+            g_nPlayerMoveDir = Input.touches[0].position.x < Screen.width / 2 ? -1 : 1;
+        }
+    }
+
+    // The back key opens the pause menu and stops time.
+    private void AndroidSpecKey()
+    {
+        if (Input.GetKey(KeyCode.Escape) && !container3.enabled)
+        {
+            g_nPopUpMenuStage = 1;
+            container3.setEnabled(true);
+            Time.timeScale = 0.0f;
+        }
+    }
+
+    // Keeps the CPU cars near the player: faster while the player leads, slower while last.
+    private void Monitor_CPU_Car_Speed(int _nRank)
+    {
+        float local_fRate = 1.0f;
+        if (_nRank == 1)
+        {
+            local_fRate = 1.05f;
+        }
+        if (_nRank == g_nTotalCar)
+        {
+            local_fRate = 0.95f;
+        }
+        for (int local_count = 1; local_count < g_nTotalCar; local_count++)
+        {
+            CarAI_CKIT local_car = gobjs_Car[local_count].GetComponent<CarAI_CKIT>();
+            local_car.g_fMaxSpeed = g_scpt_PlayerAI.g_fMaxSpeed * local_fRate;
+        }
+    }
+
+    // Net modes: the cars go once the peers are ready; the NetCoreWork stand-in has none to wait for.
+    private void CountDown_Bluetooth()
+    {
+        if (XML_DB.g_GV_GameMode >= 10 && g_nBattleStart == 0)
+        {
+            g_nBattleStart = 1;
+            camfollow.g_b_RunAllow = true;
+            CreateTraps.g_b_Allow = true;
+            for (int car_count = 0; car_count < g_nTotalCar; car_count++)
+            {
+                gobjs_Car[car_count].GetComponent<CarAI_CKIT>().RunStart(1);
+            }
+        }
+    }
+
+    // Net modes: the result panel with the rank and the time once the player's race ends.
+    private void Result_Mode_Multiplayer()
+    {
+        if (XML_DB.g_GV_GameMode >= 10 && g_scpt_PlayerAI.g_bRun == false && !container2.enabled)
+        {
+            container1.setEnabled(false);
+            container2.setEnabled(true);
+            label6.label.text = g_nPlayer_Rank.ToString();
+            label7.label.text = g_strPlayer_Time;
+        }
+    }
+
+    private void XML_LOAD_LANG_INDIV(string _strType)
+    {
+        g_lis_Lang.AddRange(XML_DB.Load_Rows<iGUICode_World.clsLang>("LANG_" + _strType));
+    }
+
+    public string XML_Get_ITEM_Text(string _strName, int _nSeq)
+    {
+        return XML_DB.XML_Get_Lang_Text(g_lis_Lang, _strName, _nSeq);
+    }
+
+    // These need the 3D scene, the map, the meters, the opening show and the Facebook, store
+    // and ad services, which are not written here.
+    private void Editor_Input()
+    {
+    }
+
+    private void Check_FB_Share()
+    {
+    }
+
+    private void InitPlaySet()
+    {
+    }
+
+    private void Arrow_Anim()
+    {
+    }
+
+    private void ResultMenu_Anim_Capture()
+    {
+    }
+
+    private void MapPos_update()
+    {
+    }
+
+    private void MapPos_update_Multi()
+    {
+    }
+
+    private void Meter_update()
+    {
+    }
+
+    private void Opening_Show()
+    {
+    }
+
+    private void Checking_FB_UserInfo()
+    {
+    }
+
+    private void Multiplayer_Other_Pic_Pos_update()
+    {
+    }
+
+    private void Check_IAB_Done()
+    {
+    }
+
+    private void Check_IAP_IOS_Done()
+    {
+    }
+
+    private void Check_Admob_Click()
+    {
+    }
 }

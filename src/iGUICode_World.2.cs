@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 using iGUI;
 
 public partial class iGUICode_World : MonoBehaviour {
@@ -25,6 +26,56 @@ public partial class iGUICode_World : MonoBehaviour {
         public string sTEXT;
         
     };
+
+    // iGUI elements, filled by iGUI.
+    public iGUIContainer container1, container2, container3, container5, container6, container7, container9;
+    public iGUIContainer container11, container12, container13, container14, container15, container17, container19;
+    public iGUIContainer container20, container21, container25, container26, container27, container30, container37, container39;
+    public iGUIButton button12, button13, button14, button29, button71, button83, button102, button112;
+    public iGUIButton button138, button139, button155, button156;
+    public iGUILabel label5, label39, label41, label46, label56, label126, label128, label140, label141, label142;
+    public iGUILabel label143, label144, label145, label146, label147, label148, label149, label185, label301;
+    public iGUILabel label305, label308, label309, label310;
+    public iGUIImage image10, image90, image91, image320, image321, image322, image323, image324, image325, image343;
+    public iGUIIntHorizontalSlider intHorizontalSlider1;
+
+    public string g_str_Menu_Cur = "";
+    public string g_str_Menu_Pre = "";
+    public int g_n_DailyReward_Stage = 0;
+    public string g_str_last_page;
+    public bool g_b_Disable_Admob = false;
+    public int g_n_InterAdv_Stage = 0;
+    public int g_n_InterAdType = 0;
+    public int g_n_FBShareType = 0;
+    public List<iGUIButton> g_lis_igui_btn;
+    public Rect rectContainer39;
+    public List<clsLang> g_lis_Lang = new List<clsLang>();
+
+    void Start()
+    {
+        if (!XML_DB.g_bLoad_Done)
+        {
+            XML_DB.Q_DataLoad();
+        }
+        XML_LOAD_LANG_INDIV("BTN");
+        XML_LOAD_LANG_INDIV("LBL");
+        // Menu "3" slides container39 back to this place.
+        rectContainer39 = container39.positionAndSize;
+        g_lis_igui_btn = Get_Elements<iGUIButton>();
+        MenuButton_AdjPadding();
+        CarDetail_Sel_Reset();
+        CarDetail_Display_FULL();
+        // Every panel starts closed, then the main menu opens.
+        CloseAll_Containers();
+        g_str_Menu_Cur = "1";
+    }
+
+    void Update()
+    {
+        Menu_OnOff();
+        Daily_Reward();
+        VIP_Run();
+    }
 
     /// <summary>
     /// Applies the menu id in g_str_Menu_Cur to the screen. It is meant to be polled; click
@@ -811,6 +862,87 @@ public partial class iGUICode_World : MonoBehaviour {
             XML_DB.g_l_LastTimeVIP = dblCurrTime;
             XML_DB.Q_DataSave();
         }
+    }
+
+    // Applies the pending part selections.
+    public void button102_ClickUp(iGUIButton caller)
+    {
+        XML_DB.SndEffect_Play(0);
+        for (int local_type = 1; local_type <= 6; local_type++)
+        {
+            CarDetail_Select(local_type);
+        }
+    }
+
+    // Every element of type T that the World holds.
+    private List<T> Get_Elements<T>() where T : iGUIElement
+    {
+        List<T> local_lis = new List<T>();
+        foreach (System.Reflection.FieldInfo local_field in GetType().GetFields())
+        {
+            if (local_field.GetValue(this) is T)
+                local_lis.Add((T)local_field.GetValue(this));
+        }
+        return local_lis;
+    }
+
+    private void Set_All_Container_Passive(bool _bPassive)
+    {
+        foreach (iGUIContainer local_container in Get_Elements<iGUIContainer>())
+        {
+            local_container.passive = _bPassive;
+        }
+    }
+
+    private void CloseAll_Containers()
+    {
+        foreach (iGUIContainer local_container in Get_Elements<iGUIContainer>())
+        {
+            local_container.setEnabled(false);
+        }
+    }
+
+    private void XML_LOAD_LANG_INDIV(string _strType)
+    {
+        g_lis_Lang.AddRange(XML_DB.Load_Rows<clsLang>("LANG_" + _strType));
+    }
+
+    public string XML_Get_ITEM_Text(string _strName, int _nSeq)
+    {
+        return XML_DB.XML_Get_Lang_Text(g_lis_Lang, _strName, _nSeq);
+    }
+
+    // These act on the 3D scene and its models, or on elements the World does not hold here.
+    private void Scene_Action(string _strObj, string _strAction)
+    {
+    }
+
+    private void Change_Car_Gun(int _nGun)
+    {
+    }
+
+    private void Change_Car_MLauncher(int _nLauncher)
+    {
+    }
+
+    private void setup_message_update()
+    {
+    }
+
+    private void Update_RankShow_Total_Daily_Remain_Text()
+    {
+    }
+
+    private void RankSelType_2_DropDownList()
+    {
+    }
+
+    private void DropDownList_TriggerAction()
+    {
+    }
+
+    private void Select_Flag_Lange_pic(string _strLang)
+    {
     }
 
 }
