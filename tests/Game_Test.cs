@@ -41,6 +41,12 @@ public abstract class Game_Test
         XML_DB.Q_DataLoad();
     }
 
+    protected static void Frames(int _nFrames)
+    {
+        for (int i = 0; i < _nFrames; i++)
+            EngineLoop.Frame(1.0f / 60.0f);
+    }
+
     protected string Screen_Text()
     {
         Host.Print_Screen();
