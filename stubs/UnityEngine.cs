@@ -177,7 +177,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, LeftArrow, RightArrow, UpArrow, DownArrow, Escape
+        None, LeftArrow, RightArrow, Escape
     }
 
     public static class Mathf
