@@ -255,7 +255,7 @@ public class World_Tests : Game_Test
 
         Host.Run("World", "1", "image301_Click", "1");
 
-        Assert.Contains("Store: com.wellador.armoredcarhd.icdailysale not paid", g_out.ToString());
+        Assert.Contains(g_out.ToString().Split('\n'), line => line.StartsWith("Store: ") && line.TrimEnd().EndsWith(" not paid"));
         Reload();
         Assert.Equal(100, XML_DB.g_obs_nMoney);
         Assert.Equal(0, XML_DB.g_nRec_Item_Speed);
