@@ -279,8 +279,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         if (XML_DB.g_GV_GameMode == 3)
         {
             float local_fMoving = (objCar.g_Race_fAccDistance + objCar.g_Race_fRunLength) * 4.0f;
-            // objCar is reassigned to car 1 here. From this point on, inside mode 3, objCar refers
-            // to the opponent.
+            // objCar is reassigned to car 1 here, and back to the player at the end of mode 3.
             objCar = gobjs_Car[1].GetComponent<CarAI_CKIT>() as CarAI_CKIT;
             float local_fEnemyMoving = (objCar.g_Race_fAccDistance + objCar.g_Race_fRunLength) * 4.0f;
             
@@ -301,6 +300,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             {
                 g_bWin = false;
             }
+            objCar = g_scpt_PlayerAI as CarAI_CKIT;
         }
         //===================================================================================
         // MultiPlayer mode.
@@ -459,9 +459,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             
             local_labelcolor = new Color ();
             local_labelcolor.r = 0;
-            local_labelcolor.g = 255;
-            local_labelcolor.b = 255;
-            local_labelcolor.a = (int)255;                
+            local_labelcolor.g = 255 / 255f;
+            local_labelcolor.b = 255 / 255f;
+            local_labelcolor.a = 255 / 255f;                
 			label28.label.text = XML_Get_ITEM_Text("label28", XML_DB.g_GV_GameMode);
             label28.setColor(local_labelcolor);
             XML_DB.Q_DataSave();
@@ -509,9 +509,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             Color local_labelcolor;
             local_labelcolor = new Color ();
             local_labelcolor.r = 0;
-            local_labelcolor.g = 255;
-            local_labelcolor.b = 132;
-            local_labelcolor.a = (int)255;
+            local_labelcolor.g = 255 / 255f;
+            local_labelcolor.b = 132 / 255f;
+            local_labelcolor.a = 255 / 255f;
             label28.label.text = XML_Get_ITEM_Text("label28", XML_DB.g_GV_GameMode);
             label28.setColor(local_labelcolor);
             //-------------------------------------------
@@ -530,8 +530,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                 }
                 //----------------------
                 Get_Award(local_award);
-                // This branch adds the base award to the battle total, not the VIP-scaled one.
-                XML_DB.g_n_tmp_Acc_Score_Battle_New += g_nTg_Award;
+                XML_DB.g_n_tmp_Acc_Score_Battle_New += local_award;
                 XML_DB.Q_DataSave();
 
 				if (gDat_Battle.g_s_nSceneID < XML_DB.g_lis_Scene.Count )
@@ -642,10 +641,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             }
 
             Color local_labelcolor = new Color();
-            local_labelcolor.r = 255;
-            local_labelcolor.g = 128;
-            local_labelcolor.b = 128;
-            local_labelcolor.a = (int)255;
+            local_labelcolor.r = 255 / 255f;
+            local_labelcolor.g = 128 / 255f;
+            local_labelcolor.b = 128 / 255f;
+            local_labelcolor.a = 255 / 255f;
             label28.label.text = XML_Get_ITEM_Text("label28", XML_DB.g_GV_GameMode);
             label28.setColor(local_labelcolor);
             

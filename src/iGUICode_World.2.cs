@@ -507,9 +507,7 @@ public partial class iGUICode_World : MonoBehaviour {
         Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue,
                      (string)XML_DB.g_lis_BaseValue_S[81].sValue);
 
-        // dblCurrTime is fixed at 0, so the elapsed-time check below compares against the negated
-        // g_l_interstitalAdv.
-        long dblCurrTime = 0;
+        long dblCurrTime = DateTime.Now.Ticks / 10000000;
         if (g_b_Disable_Admob == false)
         {
             // When g_n_InterReceive is 1, button83 gets its caption from the item text; in the
@@ -552,7 +550,7 @@ public partial class iGUICode_World : MonoBehaviour {
         Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue,
                      (string)XML_DB.g_lis_BaseValue_S[81].sValue);
 
-        long dblCurrTime = 0;
+        long dblCurrTime = DateTime.Now.Ticks / 10000000;
         if (g_b_Disable_Admob == false)
         {
             if (welvitra_adv_work.g_n_InterReceive == 1)

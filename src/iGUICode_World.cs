@@ -157,8 +157,6 @@ public partial class iGUICode_World : MonoBehaviour
 
                 container30.setEnabled(true);
                 container30.passive = false;
-				
-                welvitra_fb_work.Act_Logout();
 
                 // The items are added and saved in the same call, so a claim is granted once per
                 // recorded time stamp.

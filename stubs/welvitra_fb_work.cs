@@ -16,9 +16,4 @@ public class welvitra_fb_work
         Console.WriteLine("Facebook: story posted");
         g_n_storypost = 1;
     }
-
-    public static void Act_Logout()
-    {
-        Console.WriteLine("Facebook: logged out");
-    }
 }

@@ -52,6 +52,8 @@ public class World_Tests : Game_Test
         Assert.InRange(XML_DB.g_nLastTime_DailyReward, NOW - 5, NOW);
         Assert.Equal(new[] { 20, 200, 20, 20 }, new[] { XML_DB.g_nRec_Item_Speed, XML_DB.g_nRec_Item_Gun_G, XML_DB.g_nRec_Item_Missile_SRAM_G, XML_DB.g_nRec_Item_Mine });
         Assert.Equal(new[] { 20, 20, 20, 200 }, new[] { XML_DB.g_n_daily_reward_speed, XML_DB.g_n_daily_reward_mine, XML_DB.g_n_daily_reward_missile, XML_DB.g_n_daily_reward_gun });
+        // The claim leaves the Facebook session alone.
+        Assert.DoesNotContain("Facebook:", g_out.ToString());
 
         Thread.Sleep(1100);
         Frames(3);
