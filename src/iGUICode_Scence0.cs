@@ -393,10 +393,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
             //------------------------------------------VIP Time & VIP Rate.
             System.DateTime local_time = System.DateTime.Now;
-            // Ticks divided by 10^7 gives whole seconds. VIP applies for 86400 s, one day, after
+            // Ticks divided by TicksPerSecond gives whole seconds. VIP applies for one day after
             // g_l_LastTimeVIP.
-            long local_Now = local_time.Ticks / 10000000;
-            if (local_Now < XML_DB.g_l_LastTimeVIP + 86400)
+            long local_Now = local_time.Ticks / System.TimeSpan.TicksPerSecond;
+            if (local_Now < XML_DB.g_l_LastTimeVIP + System.TimeSpan.SecondsPerDay)
             {
                 // VIP multiplier is (rate+100)/100. For example, rate 20 gives ×1.2, so 900
                 // becomes 1080.
@@ -415,7 +415,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             // Shows the previous best, read before the update above.
             label5.label.text = local_scoreHigh.ToString();
             label6.label.text = g_scpt_PlayerAI.g_nScore.ToString();
-            if (local_Now < XML_DB.g_l_LastTimeVIP + 86400)
+            if (local_Now < XML_DB.g_l_LastTimeVIP + System.TimeSpan.SecondsPerDay)
             {
                 label6.label.text += " (VIP +" + XML_DB.g_n_VIP_Rate + "%)";
             }
@@ -429,7 +429,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                 int local_award = g_nTg_Award;
                 label8.label.text = local_award.ToString();
                 //-------------------------------------------------------------
-                if (local_Now < XML_DB.g_l_LastTimeVIP + 86400)
+                if (local_Now < XML_DB.g_l_LastTimeVIP + System.TimeSpan.SecondsPerDay)
                 {
                     float local_times = (XML_DB.g_n_VIP_Rate + 100) / 100.0f;
                     local_award = (int)(local_award * local_times);
@@ -486,10 +486,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             // gives 1200.
             g_scpt_PlayerAI.g_nScore = (int)(g_nTg_Dist - g_scpt_PlayerAI.g_fCircleTime * 20);
             System.DateTime local_time = System.DateTime.Now;
-            long local_Now = local_time.Ticks / 10000000;
+            long local_Now = local_time.Ticks / System.TimeSpan.TicksPerSecond;
 
             label6.label.text = g_scpt_PlayerAI.g_nScore.ToString();
-            if (local_Now < XML_DB.g_l_LastTimeVIP + 86400)
+            if (local_Now < XML_DB.g_l_LastTimeVIP + System.TimeSpan.SecondsPerDay)
             {
                 float local_times = (XML_DB.g_n_VIP_Rate + 100) / 100.0f;
                 g_scpt_PlayerAI.g_nScore = (int)((g_nTg_Dist - g_scpt_PlayerAI.g_fCircleTime * 20) * local_times);
@@ -520,9 +520,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                 int local_award = g_nTg_Award;
                 //-------------------------------------------------------------
                 System.DateTime local_time2 = System.DateTime.Now;
-                long local_Now2 = local_time2.Ticks / 10000000;
+                long local_Now2 = local_time2.Ticks / System.TimeSpan.TicksPerSecond;
                 label8.label.text = local_award.ToString();
-                if (local_Now2 < XML_DB.g_l_LastTimeVIP + 86400)
+                if (local_Now2 < XML_DB.g_l_LastTimeVIP + System.TimeSpan.SecondsPerDay)
                 {
                     float local_times = (XML_DB.g_n_VIP_Rate + 100) / 100.0f;
                     local_award = (int)(local_award * local_times);
@@ -604,9 +604,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                 int local_award = int.Parse(strAward[g_nPlayer_Rank - 1]);   // -1 cause parameter included rank no1 in txt. 
 
                 System.DateTime local_time = System.DateTime.Now;
-                long local_Now = local_time.Ticks / 10000000;
+                long local_Now = local_time.Ticks / System.TimeSpan.TicksPerSecond;
                 label8.label.text = local_award.ToString();
-                if (local_Now < XML_DB.g_l_LastTimeVIP + 86400)
+                if (local_Now < XML_DB.g_l_LastTimeVIP + System.TimeSpan.SecondsPerDay)
                 {
                     float local_times = (XML_DB.g_n_VIP_Rate + 100) / 100.0f;
                     local_award = (int)(local_award * local_times);

@@ -507,7 +507,7 @@ public partial class iGUICode_World : MonoBehaviour {
         Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue,
                      (string)XML_DB.g_lis_BaseValue_S[81].sValue);
 
-        long dblCurrTime = DateTime.Now.Ticks / 10000000;
+        long dblCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         if (g_b_Disable_Admob == false)
         {
             // When g_n_InterReceive is 1, button83 gets its caption from the item text; in the
@@ -550,7 +550,7 @@ public partial class iGUICode_World : MonoBehaviour {
         Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue,
                      (string)XML_DB.g_lis_BaseValue_S[81].sValue);
 
-        long dblCurrTime = DateTime.Now.Ticks / 10000000;
+        long dblCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         if (g_b_Disable_Admob == false)
         {
             if (welvitra_adv_work.g_n_InterReceive == 1)
@@ -809,16 +809,16 @@ public partial class iGUICode_World : MonoBehaviour {
     /// </summary>
     private void VIP_Run()
     {
-        // DateTime ticks are 100 ns each, so dividing by 10,000,000 gives whole seconds, the same
+        // Dividing DateTime ticks by TicksPerSecond gives whole seconds, the same
         // unit as g_l_LastTimeVIP. Local time is used, so a change to the device clock moves the
         // unlock time.
-        long dblCurrTime = DateTime.Now.Ticks / 10000000;
+        long dblCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 		
         label308.label.text = "+" + XML_DB.g_n_VIP_Rate;
 		label309.label.text = "+" + XML_DB.g_n_VIP_Rate;
 		
         // offline version label and button default setting
-        if (dblCurrTime > (XML_DB.g_l_LastTimeVIP + 3600 * 24))
+        if (dblCurrTime > (XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay))
         {
             if (container17.enabled == true)
             {
@@ -837,7 +837,7 @@ public partial class iGUICode_World : MonoBehaviour {
                 label310.setEnabled(true);
         	    // This is the number of seconds left until the unlock. For example, 3725 seconds
         	    // gives hh=1, mm=2, ss=5 and is shown as 1''2'5.
-        	    int accessSec=(int)(XML_DB.g_l_LastTimeVIP+3600*24 - dblCurrTime);
+        	    int accessSec=(int)(XML_DB.g_l_LastTimeVIP+TimeSpan.SecondsPerDay - dblCurrTime);
 			    int hh=accessSec/3600;
 			    int over=accessSec%3600;
 			    int mm=over/60;

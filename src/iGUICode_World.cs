@@ -57,10 +57,10 @@ public partial class iGUICode_World : MonoBehaviour
     }
     bool VIP_Runs()
     {
-        // Ticks / 10000000 is whole seconds, the same unit stored in g_l_LastTimeVIP and
-        // g_nLastTime_DailyReward; the day limits below are in seconds (86400 for one day).
-        long result = DateTime.Now.Ticks / 10000000;
-        if (XML_DB.g_n_VIP_Finish == 0 &&  result > XML_DB.g_l_LastTimeVIP + 60 * 60 * 24)
+        // Ticks / TicksPerSecond is whole seconds, the same unit stored in g_l_LastTimeVIP and
+        // g_nLastTime_DailyReward; the day limits below are in seconds.
+        long result = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+        if (XML_DB.g_n_VIP_Finish == 0 &&  result > XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay)
         {
             Set_All_Container_Passive(true);
             container17.setEnabled(true);
@@ -81,8 +81,8 @@ public partial class iGUICode_World : MonoBehaviour
         if (g_n_DailyReward_Stage == 0)
         {
             g_n_DailyReward_Stage = 1;
-            long result = DateTime.Now.Ticks / 10000000;
-            if (result > XML_DB.g_nLastTime_DailyReward + 60 * 60 * 24)
+            long result = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+            if (result > XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay)
             {
                 if(VIP_Runs())
                 {
@@ -94,7 +94,7 @@ public partial class iGUICode_World : MonoBehaviour
                 print("multi " + XML_DB.g_nRewardMultiply);
                 // Claimed within 24 to 48 hours of the previous claim, the streak grows by one up
                 // to 10; a longer gap, or a clock that moved backwards, drops it back to 1.
-                if (result > XML_DB.g_nLastTime_DailyReward + 60 * 60 * 24 && result < XML_DB.g_nLastTime_DailyReward + 60 * 60 * 48)
+                if (result > XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay && result < XML_DB.g_nLastTime_DailyReward + 2 * TimeSpan.SecondsPerDay)
                 {
                     XML_DB.g_nRewardMultiply++;
                     if (XML_DB.g_nRewardMultiply > 10)
@@ -116,7 +116,7 @@ public partial class iGUICode_World : MonoBehaviour
                 label144.label.text = "+" + gun.ToString();
                 // VIP applies only while within a day of g_l_LastTimeVIP; the flag stored here
                 // lets button88_ClickUp show the same VIP text later.
-                if (result < XML_DB.g_l_LastTimeVIP + 60 * 60 * 24)
+                if (result < XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay)
                 {
                     float fVIP_Rate = (XML_DB.g_n_VIP_Rate + 100) / 100f;
                     speed = (int)(5 * XML_DB.g_nRewardMultiply * fVIP_Rate);
@@ -178,7 +178,7 @@ public partial class iGUICode_World : MonoBehaviour
                 label148.label.text = "+" + missile.ToString();
                 gun = 50 * nMultiply;
                 label147.label.text = "+" + gun.ToString();
-                if (result < XML_DB.g_l_LastTimeVIP + 60 * 60 * 24)
+                if (result < XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay)
                 {
                     float fVIP_Rate = (XML_DB.g_n_VIP_Rate + 100) / 100f;
                     speed = (int)(5 * nMultiply * fVIP_Rate);
@@ -194,8 +194,8 @@ public partial class iGUICode_World : MonoBehaviour
         }
         else if (g_n_DailyReward_Stage == 1)
         {
-            long result = DateTime.Now.Ticks / 10000000;
-            if (result > XML_DB.g_nLastTime_DailyReward + 60 * 60 * 24)
+            long result = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+            if (result > XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay)
             {
                 g_n_DailyReward_Stage = 0;
                 // The time is up, so the panel switches to its "ready" text and the next call
@@ -209,7 +209,7 @@ public partial class iGUICode_World : MonoBehaviour
                 {
                     // Seconds left until the next claim; with 5025 left this gives h=1, m=23, s=45
                     // and shows "1''23'45".
-                    int numerator = (int)(XML_DB.g_nLastTime_DailyReward + 60 * 60 * 24 - result);
+                    int numerator = (int)(XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay - result);
                     int h = numerator / 3600;
                     int r = numerator % 3600;
                     int m = r / 60;

@@ -23,7 +23,7 @@ public abstract class Game_Test
         Console.SetOut(g_out);
     }
 
-    protected static long NOW { get { return DateTime.Now.Ticks / 10000000; } }
+    protected static long NOW { get { return DateTime.Now.Ticks / TimeSpan.TicksPerSecond; } }
 
     // The save file as a user leaves it: a new player's data changed by _edit.
     protected void Save(Action _edit)

@@ -115,7 +115,7 @@ public class Race_Tests : Game_Test
     [Fact]
     public void Race_result_scales_the_award_for_VIP_and_gives_rank_4_nothing()
     {
-        Start_Race(1, () => { XML_DB.g_l_LastTimeVIP = NOW - 3600; });
+        Start_Race(1, () => { XML_DB.g_l_LastTimeVIP = NOW - System.TimeSpan.SecondsPerHour; });
         Car(0).g_Race_fAccDistance = 1200;
         End_Race();
         Assert.Equal("360 (VIP +20%)", Race.label8.label.text);

@@ -39,7 +39,7 @@ public class World_Tests : Game_Test
     [Fact]
     public void Daily_reward_claim_grows_the_streak_grants_the_items_and_counts_down()
     {
-        long local_lLast = NOW - 30 * 3600;
+        long local_lLast = NOW - 30 * System.TimeSpan.SecondsPerHour;
         Save(() => { XML_DB.g_nLastTime_DailyReward = local_lLast; XML_DB.g_nRewardMultiply = 3; XML_DB.g_n_VIP_Finish = -1; });
 
         Host.Run("World", "2");
@@ -68,10 +68,10 @@ public class World_Tests : Game_Test
     {
         Save(() =>
         {
-            XML_DB.g_nLastTime_DailyReward = NOW - _nHoursAgo * 3600;
+            XML_DB.g_nLastTime_DailyReward = NOW - _nHoursAgo * System.TimeSpan.SecondsPerHour;
             XML_DB.g_nRewardMultiply = _nStreak;
             XML_DB.g_n_VIP_Finish = -1;
-            XML_DB.g_l_LastTimeVIP = _bVIP ? NOW - 3600 : 0;
+            XML_DB.g_l_LastTimeVIP = _bVIP ? NOW - System.TimeSpan.SecondsPerHour : 0;
         });
 
         Host.Run("World", "2");
@@ -84,7 +84,7 @@ public class World_Tests : Game_Test
     [Fact]
     public void Daily_reward_claimed_an_hour_ago_grants_nothing()
     {
-        Save(() => { XML_DB.g_nLastTime_DailyReward = NOW - 3600; XML_DB.g_nRewardMultiply = 3; XML_DB.g_n_VIP_Finish = -1; });
+        Save(() => { XML_DB.g_nLastTime_DailyReward = NOW - System.TimeSpan.SecondsPerHour; XML_DB.g_nRewardMultiply = 3; XML_DB.g_n_VIP_Finish = -1; });
         string local_strSave = File.ReadAllText(Path.Combine(g_str_SaveDir, "PlayerData.XML"));
 
         Host.Run("World", "2");
@@ -99,7 +99,7 @@ public class World_Tests : Game_Test
     {
         Save(() =>
         {
-            XML_DB.g_nLastTime_DailyReward = NOW - 3600;
+            XML_DB.g_nLastTime_DailyReward = NOW - System.TimeSpan.SecondsPerHour;
             XML_DB.g_nRewardMultiply = 3;
             XML_DB.g_n_VIP_Finish = -1;
             XML_DB.g_n_daily_reward_speed = 15;
