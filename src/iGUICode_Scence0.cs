@@ -78,7 +78,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 				g_nBattleStartCountDownStage = 1;
 				for (int car_count = 0; car_count < g_nTotalCar; car_count++)
 				{
-					CarAI_CKIT car_CAI_CKIT = gobjs_Car[car_count].GetComponent<CarAI_CKIT>() as CarAI_CKIT;
+					CarAI_CKIT car_CAI_CKIT = gobjs_Car[car_count].GetComponent<CarAI_CKIT>();
 					car_CAI_CKIT.RunStart(0);
 					car_CAI_CKIT.SetKinetic(true);
 				}
@@ -119,7 +119,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 					g_nBattleStartCountDownStage = 8;
 					for (int car_count = 0; car_count < g_nTotalCar; car_count++)
 					{	
-						CarAI_CKIT car_CAI_CKIT = gobjs_Car[car_count].GetComponent<CarAI_CKIT>() as CarAI_CKIT;
+						CarAI_CKIT car_CAI_CKIT = gobjs_Car[car_count].GetComponent<CarAI_CKIT>();
 						car_CAI_CKIT.RunStart(1);
 						g_nBattleStart = 1;
 					}
@@ -245,7 +245,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
     {
         g_bWin = false;
         int local_count;
-        CarAI_CKIT objCar = g_scpt_PlayerAI as CarAI_CKIT;
+        CarAI_CKIT objCar = g_scpt_PlayerAI;
         if (XML_DB.g_GV_GameMode == 2)
         {
             progressBar1.value = objCar.g_nLife;
@@ -280,7 +280,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         {
             float local_fMoving = (objCar.g_Race_fAccDistance + objCar.g_Race_fRunLength) * 4.0f;
             // objCar is reassigned to car 1 here, and back to the player at the end of mode 3.
-            objCar = gobjs_Car[1].GetComponent<CarAI_CKIT>() as CarAI_CKIT;
+            objCar = gobjs_Car[1].GetComponent<CarAI_CKIT>();
             float local_fEnemyMoving = (objCar.g_Race_fAccDistance + objCar.g_Race_fRunLength) * 4.0f;
             
             float local_fDiff = local_fMoving - local_fEnemyMoving;
@@ -292,7 +292,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                 //Set Player stuats to lose.
                 objCar.g_bRun = false;
                 // Both the opponent and the player are stopped once the lead passes the target.
-                objCar = g_scpt_PlayerAI as CarAI_CKIT;
+                objCar = g_scpt_PlayerAI;
                 objCar.g_bRun = false;
                 g_bWin = true;
             }
@@ -300,7 +300,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             {
                 g_bWin = false;
             }
-            objCar = g_scpt_PlayerAI as CarAI_CKIT;
+            objCar = g_scpt_PlayerAI;
         }
         //===================================================================================
         // MultiPlayer mode.
@@ -325,7 +325,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                 local_rank = g_nTotalCar ;
                 for (local_count = 1; local_count < g_nTotalCar; local_count++)
                 {
-                    objCar = gobjs_Car[local_count].GetComponent<CarAI_CKIT>() as CarAI_CKIT;
+                    objCar = gobjs_Car[local_count].GetComponent<CarAI_CKIT>();
                     float local_EnemyPos = objCar.g_Race_fAccDistance + objCar.g_Race_fRunLength;
                     if (local_myPos > local_EnemyPos)
                     {
@@ -340,7 +340,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                 local_rank = g_nTotalCar;
                 for (local_count = 1; local_count < g_nTotalCar; local_count++)
                 {
-                    objCar = gobjs_Car[local_count].GetComponent<CarAI_CKIT>() as CarAI_CKIT;
+                    objCar = gobjs_Car[local_count].GetComponent<CarAI_CKIT>();
                     float local_EnemyPos = objCar.g_Race_fAccDistance + objCar.g_Race_fRunLength;
                     if (local_myPos > local_EnemyPos)
                     {
@@ -566,7 +566,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             image32.setEnabled(false);
             for (local_range = 1; local_range < g_nTotalCar; local_range++) // 3 cars
             {
-                local_CAI_CKIT = gobjs_Car[local_range].GetComponent<CarAI_CKIT>() as CarAI_CKIT;
+                local_CAI_CKIT = gobjs_Car[local_range].GetComponent<CarAI_CKIT>();
 
                 float local_otherTime = local_CAI_CKIT.g_Race_fAccDistance + local_CAI_CKIT.g_Race_fRunLength; 
                 
@@ -744,7 +744,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
     /// </summary>
     private void Get_Award(int _Amount)
     {
-        XML_DB.g_obs_nMoney = (int)XML_DB.g_obs_nMoney + _Amount;
+        XML_DB.g_obs_nMoney = XML_DB.g_obs_nMoney + _Amount;
         XML_DB.Q_DataSave();
     }
     //Clicked Fuctions.

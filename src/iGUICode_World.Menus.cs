@@ -267,11 +267,11 @@ public partial class iGUICode_World : MonoBehaviour {
                 // Scene_Action runs twice with entry 79 and then entries 80 and 81 of
                 // g_lis_BaseValue_S; the same pair of calls appears in button144_ClickUp and
                 // button145_ClickUp.
-                Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue,
-                              (string)XML_DB.g_lis_BaseValue_S[80].sValue);
+                Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,
+                              XML_DB.g_lis_BaseValue_S[80].sValue);
 
-                Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue,
-                             (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+                Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,
+                             XML_DB.g_lis_BaseValue_S[81].sValue);
                 break;
 
             case "8.2":
@@ -456,7 +456,7 @@ public partial class iGUICode_World : MonoBehaviour {
 
         // Entry 129 of g_lis_BaseValue_S is kept as the last page before setup_message_update
         // runs.
-        g_str_last_page = (string)XML_DB.g_lis_BaseValue_S[129].sValue;
+        g_str_last_page = XML_DB.g_lis_BaseValue_S[129].sValue;
 
         setup_message_update();
     }
@@ -468,10 +468,10 @@ public partial class iGUICode_World : MonoBehaviour {
         label56.label.text = XML_DB.g_Rec_Name;
 
         Update_RankShow_Total_Daily_Remain_Text();
-        int nMoney = (int)XML_DB.g_obs_nMoney;
+        int nMoney = XML_DB.g_obs_nMoney;
 
-        int AdvClick = (int)XML_DB.g_obs_Now_nAdvClick;
-        int FBShare = (int)XML_DB.g_obs_Now_nFBShare;
+        int AdvClick = XML_DB.g_obs_Now_nAdvClick;
+        int FBShare = XML_DB.g_obs_Now_nFBShare;
         String strAdvClick = XML_Get_ITEM_Text("LB_T_18", 5) + AdvClick;
         String strFBShare = XML_Get_ITEM_Text("LB_T_18", 4) + FBShare;
         // The "c0" format prints the money as currency with no decimals, using the current
@@ -500,12 +500,12 @@ public partial class iGUICode_World : MonoBehaviour {
         container2.setEnabled(false);
         container6.setEnabled(true);
 
-        Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue,
-                     (string)XML_DB.g_lis_BaseValue_S[80].sValue);
+        Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,
+                     XML_DB.g_lis_BaseValue_S[80].sValue);
 
 
-        Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue,
-                     (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+        Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,
+                     XML_DB.g_lis_BaseValue_S[81].sValue);
 
         long dblCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         if (g_b_Disable_Admob == false)
@@ -544,11 +544,11 @@ public partial class iGUICode_World : MonoBehaviour {
 
         container2.setEnabled(false);
         container6.setEnabled(true);
-        Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue,
-                     (string)XML_DB.g_lis_BaseValue_S[80].sValue);
+        Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,
+                     XML_DB.g_lis_BaseValue_S[80].sValue);
 
-        Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue,
-                     (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+        Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,
+                     XML_DB.g_lis_BaseValue_S[81].sValue);
 
         long dblCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         if (g_b_Disable_Admob == false)
@@ -720,7 +720,7 @@ public partial class iGUICode_World : MonoBehaviour {
         // so on a 1080-pixel screen a padding of 5 becomes 10. Each call multiplies the current
         // values again, so this must run only once per button list. The int cast truncates toward
         // zero.
-        float fPercentH = (float)(Screen.height) / 540.0f;
+        float fPercentH = Screen.height / 540.0f;
 
         for (int i = 0; i < g_lis_igui_btn.Count; i++)
         {

@@ -294,9 +294,9 @@ public partial class iGUICode_World : MonoBehaviour
         for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
         {
             //=Engine
-            if ((int)(XML_DB.g_lis_cardetail[i].nT) == 1 && (int)(XML_DB.g_lis_cardetail[i].nLv) ==  XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Engine)
+            if (XML_DB.g_lis_cardetail[i].nT == 1 && XML_DB.g_lis_cardetail[i].nLv ==  XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Engine)
             {
-                token = (string)(XML_DB.g_lis_cardetail[i].strContent);
+                token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
                 // Levels are stored from 0 and shown from 1.
                 int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Engine + 1;
@@ -315,9 +315,9 @@ public partial class iGUICode_World : MonoBehaviour
         for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
         {
             //-Turbo
-            if ((int)(XML_DB.g_lis_cardetail[i].nT) == 2 && (int)(XML_DB.g_lis_cardetail[i].nLv) == XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Turbo)
+            if (XML_DB.g_lis_cardetail[i].nT == 2 && XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Turbo)
             {
-                token = (string)(XML_DB.g_lis_cardetail[i].strContent);
+                token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
                 int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Turbo + 1;
                 content += XML_Get_ITEM_Text("label6", 5) + " " + nASM + "\n";
@@ -329,9 +329,9 @@ public partial class iGUICode_World : MonoBehaviour
         //-gear
         for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
         {
-            if ((int)(XML_DB.g_lis_cardetail[i].nT) == 3 && (int)(XML_DB.g_lis_cardetail[i].nLv) == XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Gears)
+            if (XML_DB.g_lis_cardetail[i].nT == 3 && XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Gears)
             {
-                token = (string)(XML_DB.g_lis_cardetail[i].strContent);
+                token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
                 int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Gears + 1;
                 content += XML_Get_ITEM_Text("label6", 9) + " " + nASM + "\n";
@@ -349,9 +349,9 @@ public partial class iGUICode_World : MonoBehaviour
         for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
         {
             //-wheel
-            if ((int)(XML_DB.g_lis_cardetail[i].nT) == 4 && (int)(XML_DB.g_lis_cardetail[i].nLv) == XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Wheels)
+            if (XML_DB.g_lis_cardetail[i].nT == 4 && XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Wheels)
             {
-                token = (string)(XML_DB.g_lis_cardetail[i].strContent);
+                token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
                 int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Wheels + 1;
                 content = XML_Get_ITEM_Text("label6", 12) + " " + nASM + "\n";
@@ -361,9 +361,9 @@ public partial class iGUICode_World : MonoBehaviour
         for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
         {
             //=Brake
-            if ((int)(XML_DB.g_lis_cardetail[i].nT) == 5 && (int)(XML_DB.g_lis_cardetail[i].nLv) == XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Brake)
+            if (XML_DB.g_lis_cardetail[i].nT == 5 && XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Brake)
             {
-                token = (string)(XML_DB.g_lis_cardetail[i].strContent);
+                token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
                 int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Brake + 1;
                 content += XML_Get_ITEM_Text("label6", 14) + " " + nASM + "\n";
@@ -373,9 +373,9 @@ public partial class iGUICode_World : MonoBehaviour
         for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
         {
             //-Suspension
-            if ((int)(XML_DB.g_lis_cardetail[i].nT) == 6 && (int)(XML_DB.g_lis_cardetail[i].nLv) == XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Susp)
+            if (XML_DB.g_lis_cardetail[i].nT == 6 && XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Susp)
             {
-                token = (string)(XML_DB.g_lis_cardetail[i].strContent);
+                token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
                 int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Susp + 1;
                 content += XML_Get_ITEM_Text("label6", 16) + " " + nASM + "\n";
