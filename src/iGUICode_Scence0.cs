@@ -366,13 +366,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             return; //Avoid net Mode to call it.
         }
         int local_rank = g_nTotalCar, local_range;
-        string local_language = "ENG";
 
-        if (g_str_Lang == "BIG5" || g_str_Lang == "GB")
-        {
-            local_language = g_str_Lang;
-        }
-        
 		//Count down end with satisfy distance:
         if (g_scpt_PlayerAI.g_bRun == false && !container2.enabled 
             && XML_DB.g_GV_GameMode == 3)  //lose when other is not equal to 0.
@@ -557,7 +551,6 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
             if (g_RT_n_Disable_Restart == 1) {image54.setEnabled(true); button4.setEnabled(false);}
             // Arrangement RANK:
-            float local_myTime = g_scpt_PlayerAI.g_faccRaceTime;
             float local_local = g_scpt_PlayerAI.g_Race_fAccDistance + g_scpt_PlayerAI.g_Race_fRunLength;
             CarAI_CKIT local_CAI_CKIT;
             // Racing rank uses the same count-down-from-last method as Running_diff_mode. Lower is
@@ -750,10 +743,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
     //Clicked Fuctions.
     public void button7_ClickUp(iGUIButton caller)
     {
-        System.IO.StreamWriter outfile = null;
-        outfile = System.IO.File.CreateText(Application.dataPath + "/Resources/xml/" + gDat_Battle.g_st_stWPFileName + ".XML");
+        StreamWriter outfile = File.CreateText(Application.dataPath + "/Resources/xml/" + gDat_Battle.g_st_stWPFileName + ".XML");
         print(" saving WP " + Application.dataPath + "/Resources/xml/" + gDat_Battle.g_st_stWPFileName + ".XML");
-        string strWP = "aaaa";
+        string strWP;
         outfile.WriteLine("<SCENE>");
         Vector3 posR = new Vector3();
         Vector3 posL = new Vector3();
@@ -832,7 +824,6 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         XML_DB.SndEffect_Play(4);
         // local_CurTrack is clamped to the last scene so the nLock lookup stays in range. Loading
         // still needs ID+1 to exist and be unlocked. Otherwise it returns to the menu, scene 1.
-        int local_CurTrack1 = gDat_Battle.g_s_nSceneID + 3;
         int local_CurTrack = gDat_Battle.g_s_nSceneID + 1;
         if (local_CurTrack >= XML_DB.g_lis_Scene.Count)
         {

@@ -464,7 +464,6 @@ public partial class iGUICode_World : MonoBehaviour {
     public void image296_Click(iGUIImage caller)
     {
         XML_DB.SndEffect_Play(0);
-        String strTemp = XML_Get_ITEM_Text("LB_T_56", 0);
         label56.label.text = XML_DB.g_Rec_Name;
 
         Update_RankShow_Total_Daily_Remain_Text();
