@@ -506,7 +506,7 @@ public partial class iGUICode_World : MonoBehaviour {
         Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,
                      XML_DB.g_lis_BaseValue_S[81].sValue);
 
-        long dblCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+        long lCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         if (g_b_Disable_Admob == false)
         {
             // When g_n_InterReceive is 1, button83 gets its caption from the item text; in the
@@ -518,7 +518,7 @@ public partial class iGUICode_World : MonoBehaviour {
             }
             else
             {
-                if (dblCurrTime - XML_DB.g_l_interstitalAdv < 30)
+                if (lCurrTime - XML_DB.g_l_interstitalAdv < 30)
                 {
                     this.g_n_InterAdv_Stage = 2;
                 }
@@ -549,7 +549,7 @@ public partial class iGUICode_World : MonoBehaviour {
         Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,
                      XML_DB.g_lis_BaseValue_S[81].sValue);
 
-        long dblCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+        long lCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         if (g_b_Disable_Admob == false)
         {
             if (welvitra_adv_work.g_n_InterReceive == 1)
@@ -559,7 +559,7 @@ public partial class iGUICode_World : MonoBehaviour {
             }
             else
             {
-                if (dblCurrTime - XML_DB.g_l_interstitalAdv < 30)
+                if (lCurrTime - XML_DB.g_l_interstitalAdv < 30)
                 {
                     this.g_n_InterAdv_Stage = 2;
                 }
@@ -811,13 +811,13 @@ public partial class iGUICode_World : MonoBehaviour {
         // Dividing DateTime ticks by TicksPerSecond gives whole seconds, the same
         // unit as g_l_LastTimeVIP. Local time is used, so a change to the device clock moves the
         // unlock time.
-        long dblCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+        long lCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 		
         label308.label.text = "+" + XML_DB.g_n_VIP_Rate;
 		label309.label.text = "+" + XML_DB.g_n_VIP_Rate;
 		
         // offline version label and button default setting
-        if (dblCurrTime > (XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay))
+        if (lCurrTime > (XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay))
         {
             if (container17.enabled == true)
             {
@@ -836,7 +836,7 @@ public partial class iGUICode_World : MonoBehaviour {
                 label310.setEnabled(true);
         	    // This is the number of seconds left until the unlock. For example, 3725 seconds
         	    // gives hh=1, mm=2, ss=5 and is shown as 1''2'5.
-        	    int accessSec=(int)(XML_DB.g_l_LastTimeVIP+TimeSpan.SecondsPerDay - dblCurrTime);
+        	    int accessSec=(int)(XML_DB.g_l_LastTimeVIP+TimeSpan.SecondsPerDay - lCurrTime);
 			    int hh=accessSec/3600;
 			    int over=accessSec%3600;
 			    int mm=over/60;
@@ -856,7 +856,7 @@ public partial class iGUICode_World : MonoBehaviour {
         if (welvitra_fb_work.g_n_storypost == 1 && g_n_FBShareType == 1)
         {
             welvitra_fb_work.g_n_storypost = 2;
-            XML_DB.g_l_LastTimeVIP = dblCurrTime;
+            XML_DB.g_l_LastTimeVIP = lCurrTime;
             XML_DB.Q_DataSave();
         }
     }

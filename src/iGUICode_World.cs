@@ -59,8 +59,8 @@ public partial class iGUICode_World : MonoBehaviour
     {
         // Ticks / TicksPerSecond is whole seconds, the same unit stored in g_l_LastTimeVIP and
         // g_nLastTime_DailyReward; the day limits below are in seconds.
-        long result = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
-        if (XML_DB.g_n_VIP_Finish == 0 &&  result > XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay)
+        long lCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+        if (XML_DB.g_n_VIP_Finish == 0 &&  lCurrTime > XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay)
         {
             Set_All_Container_Passive(true);
             container17.setEnabled(true);
@@ -81,8 +81,8 @@ public partial class iGUICode_World : MonoBehaviour
         if (g_n_DailyReward_Stage == 0)
         {
             g_n_DailyReward_Stage = 1;
-            long result = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
-            if (result > XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay)
+            long lCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+            if (lCurrTime > XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay)
             {
                 if(VIP_Runs())
                 {
@@ -94,7 +94,7 @@ public partial class iGUICode_World : MonoBehaviour
                 print("multi " + XML_DB.g_nRewardMultiply);
                 // Claimed within 24 to 48 hours of the previous claim, the streak grows by one up
                 // to 10; a longer gap, or a clock that moved backwards, drops it back to 1.
-                if (result > XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay && result < XML_DB.g_nLastTime_DailyReward + 2 * TimeSpan.SecondsPerDay)
+                if (lCurrTime > XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay && lCurrTime < XML_DB.g_nLastTime_DailyReward + 2 * TimeSpan.SecondsPerDay)
                 {
                     XML_DB.g_nRewardMultiply++;
                     if (XML_DB.g_nRewardMultiply > 10)
@@ -104,7 +104,7 @@ public partial class iGUICode_World : MonoBehaviour
                     XML_DB.g_nRewardMultiply = 1;
                 // The claim time is stored before the items are added, so the streak window for
                 // the next claim starts now.
-                XML_DB.g_nLastTime_DailyReward = result;
+                XML_DB.g_nLastTime_DailyReward = lCurrTime;
 
                 int speed = 5 * XML_DB.g_nRewardMultiply;
                 label141.label.text = "+" + speed.ToString();
@@ -116,7 +116,7 @@ public partial class iGUICode_World : MonoBehaviour
                 label144.label.text = "+" + gun.ToString();
                 // VIP applies only while within a day of g_l_LastTimeVIP; the flag stored here
                 // lets button88_ClickUp show the same VIP text later.
-                if (result < XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay)
+                if (lCurrTime < XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay)
                 {
                     float fVIP_Rate = (XML_DB.g_n_VIP_Rate + 100) / 100f;
                     speed = (int)(5 * XML_DB.g_nRewardMultiply * fVIP_Rate);
@@ -178,7 +178,7 @@ public partial class iGUICode_World : MonoBehaviour
                 label148.label.text = "+" + missile.ToString();
                 gun = 50 * nMultiply;
                 label147.label.text = "+" + gun.ToString();
-                if (result < XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay)
+                if (lCurrTime < XML_DB.g_l_LastTimeVIP + TimeSpan.SecondsPerDay)
                 {
                     float fVIP_Rate = (XML_DB.g_n_VIP_Rate + 100) / 100f;
                     speed = (int)(5 * nMultiply * fVIP_Rate);
@@ -194,8 +194,8 @@ public partial class iGUICode_World : MonoBehaviour
         }
         else if (g_n_DailyReward_Stage == 1)
         {
-            long result = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
-            if (result > XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay)
+            long lCurrTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
+            if (lCurrTime > XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay)
             {
                 g_n_DailyReward_Stage = 0;
                 // The time is up, so the panel switches to its "ready" text and the next call
@@ -209,9 +209,9 @@ public partial class iGUICode_World : MonoBehaviour
                 {
                     // Seconds left until the next claim; with 5025 left this gives h=1, m=23, s=45
                     // and shows "1''23'45".
-                    int numerator = (int)(XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay - result);
-                    int h = numerator / 3600;
-                    int r = numerator % 3600;
+                    int accessSec = (int)(XML_DB.g_nLastTime_DailyReward + TimeSpan.SecondsPerDay - lCurrTime);
+                    int h = accessSec / 3600;
+                    int r = accessSec % 3600;
                     int m = r / 60;
                     int s = r % 60;
                     string str_dt = h.ToString() + "''" + m.ToString() + "'" + s.ToString();
@@ -299,14 +299,14 @@ public partial class iGUICode_World : MonoBehaviour
                 token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
                 // Levels are stored from 0 and shown from 1.
-                int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Engine + 1;
-                content = XML_Get_ITEM_Text("label6", 1) + " " + nASM + "\n";
+                int nLevel = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Engine + 1;
+                content = XML_Get_ITEM_Text("label6", 1) + " " + nLevel + "\n";
                 content += " " + XML_Get_ITEM_Text("label6", 2) + " " + split[0] + " km/h\n";
                 content += " " + XML_Get_ITEM_Text("label6", 3) + " " + split[1] + "\n";
                 // The third engine field is shown at two thirds, using integer division: 100 shows
                 // as 66.
-                int int1 = int.Parse(split[2]) * 2 / 3;
-                content += " " + XML_Get_ITEM_Text("label6", 4) + " " + int1.ToString() + "\n\n";
+                int nPower = int.Parse(split[2]) * 2 / 3;
+                content += " " + XML_Get_ITEM_Text("label6", 4) + " " + nPower.ToString() + "\n\n";
                 label41.label.text = XML_Get_ITEM_Text("label41", 0) + "  " + split[0] + " km/h\n"
                     + XML_Get_ITEM_Text("label41", 1) + "  " + XML_DB.g_lis_Car[XML_DB.g_nCarSel].nArmor;
             }
@@ -319,8 +319,8 @@ public partial class iGUICode_World : MonoBehaviour
             {
                 token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
-                int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Turbo + 1;
-                content += XML_Get_ITEM_Text("label6", 5) + " " + nASM + "\n";
+                int nLevel = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Turbo + 1;
+                content += XML_Get_ITEM_Text("label6", 5) + " " + nLevel + "\n";
                 content += " " + XML_Get_ITEM_Text("label6", 6) + " " + split[0] + "%\n";
                 content += " " + XML_Get_ITEM_Text("label6", 7) + " " + split[2] + "\n\n";
             }
@@ -333,8 +333,8 @@ public partial class iGUICode_World : MonoBehaviour
             {
                 token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
-                int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Gears + 1;
-                content += XML_Get_ITEM_Text("label6", 9) + " " + nASM + "\n";
+                int nLevel = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Gears + 1;
+                content += XML_Get_ITEM_Text("label6", 9) + " " + nLevel + "\n";
                 content += " " + XML_Get_ITEM_Text("label6", 10) + " " + split[0];
                 content += " " + split[1];
                 content += " " + split[2];
@@ -353,8 +353,8 @@ public partial class iGUICode_World : MonoBehaviour
             {
                 token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
-                int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Wheels + 1;
-                content = XML_Get_ITEM_Text("label6", 12) + " " + nASM + "\n";
+                int nLevel = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Wheels + 1;
+                content = XML_Get_ITEM_Text("label6", 12) + " " + nLevel + "\n";
                 content += " " + XML_Get_ITEM_Text("label6", 13) + " " + split[0] + "\n\n";
             }
         }
@@ -365,8 +365,8 @@ public partial class iGUICode_World : MonoBehaviour
             {
                 token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
-                int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Brake + 1;
-                content += XML_Get_ITEM_Text("label6", 14) + " " + nASM + "\n";
+                int nLevel = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Brake + 1;
+                content += XML_Get_ITEM_Text("label6", 14) + " " + nLevel + "\n";
                 content += " " + XML_Get_ITEM_Text("label6", 15) + " " + split[0] + "\n\n";
             }
         }
@@ -377,8 +377,8 @@ public partial class iGUICode_World : MonoBehaviour
             {
                 token = XML_DB.g_lis_cardetail[i].strContent;
                 split = token.Split('_');
-                int nASM = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Susp + 1;
-                content += XML_Get_ITEM_Text("label6", 16) + " " + nASM + "\n";
+                int nLevel = XML_DB.lis_CarData[XML_DB.g_nCarSel].nL_Susp + 1;
+                content += XML_Get_ITEM_Text("label6", 16) + " " + nLevel + "\n";
                 content += " " + XML_Get_ITEM_Text("label6", 17) + " " + split[0] + "\n";
                 content += " " + XML_Get_ITEM_Text("label6", 18) + " " + split[1] + "\n";
                 content += " " + XML_Get_ITEM_Text("label6", 19) + " " + split[2] + "\n\n";
