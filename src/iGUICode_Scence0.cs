@@ -231,10 +231,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         float local_fTime = g_scpt_PlayerAI.g_fCircleTime;
         // Lap time split into minutes, seconds and hundredths. For example, 75.437 s gives 1 min,
         // 15 s and 43, shown as "1:15:43".
-        int local_fMin = Mathf.FloorToInt(local_fTime / 60.0f);
-        int local_fSec = Mathf.FloorToInt(local_fTime - local_fMin * 60);
-        int local_fSecm = Mathf.FloorToInt((local_fTime - local_fMin * 60 - local_fSec) * 100);
-		g_str_niceTime = System.String.Format("{0:0}:{1:00}:{2:00}",local_fMin, local_fSec, local_fSecm);
+        int local_nMin = Mathf.FloorToInt(local_fTime / 60.0f);
+        int local_nSec = Mathf.FloorToInt(local_fTime - local_nMin * 60);
+        int local_nSecm = Mathf.FloorToInt((local_fTime - local_nMin * 60 - local_nSec) * 100);
+		g_str_niceTime = System.String.Format("{0:0}:{1:00}:{2:00}",local_nMin, local_nSec, local_nSecm);
         label3.label.text = g_str_niceTime;
     }
     /// <summary>
@@ -365,7 +365,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         {
             return; //Avoid net Mode to call it.
         }
-        int local_rank = g_nTotalCar, local_range;
+        int local_rank = g_nTotalCar, local_count;
 
 		//Count down end with satisfy distance:
         if (g_scpt_PlayerAI.g_bRun == false && !container2.enabled 
@@ -551,19 +551,19 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
             if (g_RT_n_Disable_Restart == 1) {image54.setEnabled(true); button4.setEnabled(false);}
             // Arrangement RANK:
-            float local_local = g_scpt_PlayerAI.g_Race_fAccDistance + g_scpt_PlayerAI.g_Race_fRunLength;
+            float local_myPos = g_scpt_PlayerAI.g_Race_fAccDistance + g_scpt_PlayerAI.g_Race_fRunLength;
             CarAI_CKIT local_CAI_CKIT;
             // Racing rank uses the same count-down-from-last method as Running_diff_mode. Lower is
             // better.
             local_rank = g_nTotalCar;  //rank 4
             image32.setEnabled(false);
-            for (local_range = 1; local_range < g_nTotalCar; local_range++) // 3 cars
+            for (local_count = 1; local_count < g_nTotalCar; local_count++) // 3 cars
             {
-                local_CAI_CKIT = gobjs_Car[local_range].GetComponent<CarAI_CKIT>();
+                local_CAI_CKIT = gobjs_Car[local_count].GetComponent<CarAI_CKIT>();
 
-                float local_otherTime = local_CAI_CKIT.g_Race_fAccDistance + local_CAI_CKIT.g_Race_fRunLength; 
+                float local_otherPos = local_CAI_CKIT.g_Race_fAccDistance + local_CAI_CKIT.g_Race_fRunLength; 
                 
-                if (local_local > local_otherTime)
+                if (local_myPos > local_otherPos)
                 {
                     local_rank--;
                 }
@@ -619,8 +619,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                 if (gDat_Battle.g_s_nSceneID < XML_DB.g_lis_Scene.Count-1)
                 {
                     int local_CurTrack = gDat_Battle.g_s_nSceneID+1;
-                    int local_done = XML_DB.lis_SceneData[local_CurTrack].nLock;
-                    if (local_done == 1)
+                    int local_lock = XML_DB.lis_SceneData[local_CurTrack].nLock;
+                    if (local_lock == 1)
                     {
                         label22.setEnabled(true);
 
@@ -752,35 +752,35 @@ public partial class iGUICode_Scence0 : MonoBehaviour
         Ray objRay = new Ray();
         for (int _cnt = 0; _cnt<300; _cnt++)
         {
-            GameObject objCam;
+            GameObject objWP;
             if (_cnt < 10)
             {
-                objCam = GameObject.Find(gstr_WPHead + "_00" + _cnt.ToString());
+                objWP = GameObject.Find(gstr_WPHead + "_00" + _cnt.ToString());
 
             }
             else if (_cnt >= 10 && _cnt < 100)
             {
-                objCam = GameObject.Find(gstr_WPHead + "_0" + _cnt.ToString());
+                objWP = GameObject.Find(gstr_WPHead + "_0" + _cnt.ToString());
             }
             else
             {
-                objCam = GameObject.Find(gstr_WPHead + "_" + _cnt.ToString());
+                objWP = GameObject.Find(gstr_WPHead + "_" + _cnt.ToString());
             }
-            if (objCam)
+            if (objWP)
             {
-                Vector3 posC = objCam.transform.position;
+                Vector3 posC = objWP.transform.position;
                 RaycastHit objHit;
                 // Rays start 0.2 above the waypoint and go right and left up to 10000 units. The
                 // hits give the track edges.
                 posC.y = posC.y + 0.2f;
 
                 objRay.origin = posC;
-                objRay.direction = objCam.transform.right;
+                objRay.direction = objWP.transform.right;
                 if (Physics.Raycast(objRay, out objHit, 10000))
                 {
                     posR = objHit.point;
                 }
-                objRay.direction = -objCam.transform.right;
+                objRay.direction = -objWP.transform.right;
                 if (Physics.Raycast(objRay, out objHit, 10000))
                 {
                     posL = objHit.point;
@@ -832,10 +832,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
         Save_Weapon();
         
-        int local_done = XML_DB.lis_SceneData[local_CurTrack].nLock;
+        int local_lock = XML_DB.lis_SceneData[local_CurTrack].nLock;
         // Restores the camera view saved when results replaced it with view 3.
         XML_DB.g_nSet_View = g_nPrev_View_Type;
-        if (gDat_Battle.g_s_nSceneID + 1 < XML_DB.g_lis_Scene.Count && local_done == 0)
+        if (gDat_Battle.g_s_nSceneID + 1 < XML_DB.g_lis_Scene.Count && local_lock == 0)
         {
             XML_DB.Q_DataSave();
             XML_DB.g_nTrackSel = gDat_Battle.g_s_nSceneID + 1;
