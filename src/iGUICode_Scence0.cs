@@ -386,10 +386,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             g_scpt_PlayerAI.g_nScore = (int)((gDat_Battle.g_fLen_Track * 6 * 4) - g_scpt_PlayerAI.g_fCircleTime * 50);
 
             //------------------------------------------VIP Time & VIP Rate.
-            System.DateTime local_time = System.DateTime.Now;
             // Ticks divided by TicksPerSecond gives whole seconds. VIP applies for one day after
             // g_l_LastTimeVIP.
-            long local_Now = local_time.Ticks / System.TimeSpan.TicksPerSecond;
+            long local_Now = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
             if (local_Now < XML_DB.g_l_LastTimeVIP + System.TimeSpan.SecondsPerDay)
             {
                 // VIP multiplier is (rate+100)/100. For example, rate 20 gives ×1.2, so 900
@@ -479,8 +478,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             // Mode 2 score is target distance minus 20 per second. For example, 2000 and 40 s
             // gives 1200.
             g_scpt_PlayerAI.g_nScore = (int)(g_nTg_Dist - g_scpt_PlayerAI.g_fCircleTime * 20);
-            System.DateTime local_time = System.DateTime.Now;
-            long local_Now = local_time.Ticks / System.TimeSpan.TicksPerSecond;
+            long local_Now = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
 
             label6.label.text = g_scpt_PlayerAI.g_nScore.ToString();
             if (local_Now < XML_DB.g_l_LastTimeVIP + System.TimeSpan.SecondsPerDay)
@@ -513,8 +511,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
             {
                 int local_award = g_nTg_Award;
                 //-------------------------------------------------------------
-                System.DateTime local_time2 = System.DateTime.Now;
-                long local_Now2 = local_time2.Ticks / System.TimeSpan.TicksPerSecond;
+                long local_Now2 = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
                 label8.label.text = local_award.ToString();
                 if (local_Now2 < XML_DB.g_l_LastTimeVIP + System.TimeSpan.SecondsPerDay)
                 {
@@ -596,8 +593,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
                 string[] strAward = XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID].PrizeType0.Split('_');
                 int local_award = int.Parse(strAward[g_nPlayer_Rank - 1]);   // -1 cause parameter included rank no1 in txt. 
 
-                System.DateTime local_time = System.DateTime.Now;
-                long local_Now = local_time.Ticks / System.TimeSpan.TicksPerSecond;
+                long local_Now = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
                 label8.label.text = local_award.ToString();
                 if (local_Now < XML_DB.g_l_LastTimeVIP + System.TimeSpan.SecondsPerDay)
                 {
